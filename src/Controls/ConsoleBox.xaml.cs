@@ -48,7 +48,7 @@ namespace NUI2LIB.Controls
 
         private void scroll_main_ScrollChanged(object sender, ScrollChangedEventArgs e)
         {
-            if (Math.Abs(e.VerticalChange - (scroll_main.ScrollableHeight - scroll_main.VerticalOffset)) < 0.1)
+            if (scroll_main.VerticalOffset >= scroll_main.ScrollableHeight - e.ExtentHeightChange - 0.1)
             {
                 scroll_main.ScrollToEnd();
             }

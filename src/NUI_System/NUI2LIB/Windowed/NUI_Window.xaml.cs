@@ -72,7 +72,8 @@ namespace NUI2LIB.Windowed
             if (msg == WM_NCHITTEST)
             {
                 handled = true;
-                Point mousePosition = new(lParam.ToInt32() & 0xFFFF, lParam.ToInt32() >> 16);
+                DpiScale dpi = System.Windows.Media.VisualTreeHelper.GetDpi(this);
+                Point mousePosition = new((short)(lParam.ToInt64() & 0xFFFF) / dpi.DpiScaleX, (short)(lParam.ToInt64() >> 16) / dpi.DpiScaleY);
                 Rect windowRect = new(Left, Top, Width, Height);
 
                 if (mousePosition.X >= windowRect.Left && mousePosition.X < windowRect.Left + 5)
