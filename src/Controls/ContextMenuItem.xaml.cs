@@ -10,10 +10,8 @@ namespace NUI2LIB.Controls
     {
         private bool s_bIsMouseOver;
         private bool r_bIsDarkThemeEnabled;
-        private Visibility _vv = Visibility.Visible;
         private Action r_vCommand = () => { };
         private string r_cTag = "#undefined";
-        private Visibility _vc = Visibility.Collapsed;
 
         public ContextMenuItem(string Tag, string Caption, Action Command, bool IsDarkThemeEnabled = false)
         {
@@ -30,13 +28,13 @@ namespace NUI2LIB.Controls
             get { return r_cTag; }
         }
 
-        private void _UpdateState()
+        private void UpdateState()
         {
             if (s_bIsMouseOver)
             {
-                face_highlighted.Visibility = _vv;
-                face_dark.Visibility = _vc;
-                face_light.Visibility = _vc;
+                face_highlighted.Visibility = Visibility.Visible;
+                face_dark.Visibility = Visibility.Collapsed;
+                face_light.Visibility = Visibility.Collapsed;
                 btn_caption.FontWeight = FontWeights.Bold;
                 btn_caption.Foreground = new SolidColorBrush(Color.FromRgb(0, 0, 0));
                 return;
@@ -44,15 +42,15 @@ namespace NUI2LIB.Controls
 
             if (r_bIsDarkThemeEnabled)
             {
-                face_highlighted.Visibility = _vc;
-                face_dark.Visibility = _vv;
-                face_light.Visibility = _vc;
+                face_highlighted.Visibility = Visibility.Collapsed;
+                face_dark.Visibility = Visibility.Visible;
+                face_light.Visibility = Visibility.Collapsed;
             }
             else
             {
-                face_highlighted.Visibility = _vc;
-                face_dark.Visibility = _vc;
-                face_light.Visibility = _vv;
+                face_highlighted.Visibility = Visibility.Collapsed;
+                face_dark.Visibility = Visibility.Collapsed;
+                face_light.Visibility = Visibility.Visible;
             }
             btn_caption.FontWeight = FontWeights.Regular;
             btn_caption.Foreground = new SolidColorBrush(Color.FromRgb(255, 255, 255));
@@ -61,13 +59,13 @@ namespace NUI2LIB.Controls
         private void UserControl_MouseEnter(object sender, MouseEventArgs e)
         {
             s_bIsMouseOver = true;
-            _UpdateState();
+            UpdateState();
         }
 
         private void UserControl_MouseLeave(object sender, MouseEventArgs e)
         {
             s_bIsMouseOver = false;
-            _UpdateState();
+            UpdateState();
         }
 
         private void UserControl_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
