@@ -103,10 +103,10 @@ namespace NUI2LIB.Controls
 
             if (r_bActive)
             {
-                btn_label.Foreground = new SolidColorBrush(Color.FromRgb(255, 255, 255));
+                btn_label.Foreground = new SolidColorBrush(Colors.White);
                 return;
             }
-            btn_label.Foreground = new SolidColorBrush(Color.FromRgb(0, 0, 0));
+            btn_label.Foreground = new SolidColorBrush(Colors.Black);
         }
 
         private void UserControl_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

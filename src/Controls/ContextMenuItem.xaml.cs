@@ -36,7 +36,7 @@ namespace NUI2LIB.Controls
                 face_dark.Visibility = Visibility.Collapsed;
                 face_light.Visibility = Visibility.Collapsed;
                 btn_caption.FontWeight = FontWeights.Bold;
-                btn_caption.Foreground = new SolidColorBrush(Color.FromRgb(0, 0, 0));
+                btn_caption.Foreground = new SolidColorBrush(Colors.Black);
                 return;
             }
 
@@ -53,7 +53,7 @@ namespace NUI2LIB.Controls
                 face_light.Visibility = Visibility.Visible;
             }
             btn_caption.FontWeight = FontWeights.Regular;
-            btn_caption.Foreground = new SolidColorBrush(Color.FromRgb(255, 255, 255));
+            btn_caption.Foreground = new SolidColorBrush(Colors.White);
         }
 
         private void UserControl_MouseEnter(object sender, MouseEventArgs e)
