@@ -39,25 +39,25 @@ namespace NUI2LIB
             /// <summary>
             /// Obtains the logger data.
             /// </summary>
-            public static string LoggerData => _m_sLoggerData;
-            private static string _m_sLoggerData = "";
+            public static string LoggerData => s_sLoggerData;
+            private static string s_sLoggerData = "";
 
             /// <summary>
             /// Logs a message.
             /// </summary>
             /// <param name="message">The message.</param>
-            public static void Log(string message) => _m_vLog(message);
+            public static void Log(string message) => Append(message);
 
             /// <summary>
             /// Logs a who-message.
             /// </summary>
             /// <param name="who">The source of the message.</param>
             /// <param name="message">The message.</param>
-            public static void Log(string who, string message) => _m_vLog($"[{who}]: {message}");
+            public static void Log(string who, string message) => Append($"[{who}]: {message}");
 
-            private static void _m_vLog(string msg)
+            private static void Append(string msg)
             {
-                _m_sLoggerData += msg + Environment.NewLine;
+                s_sLoggerData += msg + Environment.NewLine;
                 LoggerDataChanged?.Invoke(msg + Environment.NewLine);
             }
         }
