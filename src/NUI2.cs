@@ -1,7 +1,6 @@
 using System;
 using NUI2LIB.Windowed;
 using NUI2LIB.Pages;
-using System.Windows;
 
 namespace NUI2LIB
 {

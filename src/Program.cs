@@ -1,5 +1,4 @@
 using System;
-using NUI2LIB;
 using NUI2LIB.Pages;
 using NUI2LIB.Windowed;
 

@@ -1,13 +1,9 @@
-using FLI_Main.Controls;
 using NUI2LIB.Controls;
-using NUI2LIB.Pages;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using System.Security.Cryptography;
 using System.Windows;
 using System.Windows.Controls;
-using static NUI2LIB.NUI.Logger;
 
 namespace NUI2LIB.Windowed
 {
