@@ -38,7 +38,7 @@ namespace NUI2LIB.Controls
 
         public static bool operator <<(ConsoleBox who, string what)
         {
-            if ((object)who == null)
+            if (who == null)
             {
                 return false;
             }
