@@ -279,10 +279,10 @@ namespace NUI2LIB.Windowed
         {
             if (s_bIsSysMenuOpen) return;
             List<UIElement> items = [];
-            bool eval = true;
+            bool isEmpty = true;
             if (r_bIsMinimizable)
             {
-                eval = false;
+                isEmpty = false;
                 items.Add(new ContextMenuItem("mini", "Minimize", () =>
                 {
                     sysm.Visibility = Visibility.Collapsed;
@@ -295,7 +295,7 @@ namespace NUI2LIB.Windowed
             }
             if (r_bIsMaximizable)
             {
-                eval = false;
+                isEmpty = false;
 
                 if (WindowState == WindowState.Normal)
                 {
@@ -324,11 +324,11 @@ namespace NUI2LIB.Windowed
             }
             if (r_bIsClosable)
             {
-                if (!eval)
+                if (!isEmpty)
                 {
                     items.Add(new ContextMenuSeparator { HorizontalAlignment = HorizontalAlignment.Stretch });
                 }
-                eval = false;
+                isEmpty = false;
                 items.Add(new ContextMenuItem("exit", "Close", () =>
                 {
                     sysm.Visibility = Visibility.Collapsed;
@@ -340,7 +340,7 @@ namespace NUI2LIB.Windowed
                 }));
             }
 
-            if (!eval)
+            if (!isEmpty)
             {
                 sysm.AddItem([.. items]);
                 sysm.Visibility = Visibility.Visible;
