@@ -37,11 +37,11 @@ namespace NUI2LIB.Windowed
         public NUI_Window()
         {
             InitializeComponent();
-            SourceInitialized += MainWindow_SourceInitialized;
+            SourceInitialized += NUI_Window_SourceInitialized;
             Loaded += OnLoaded;
         }
 
-        private void MainWindow_SourceInitialized(object sender, EventArgs e)
+        private void NUI_Window_SourceInitialized(object sender, EventArgs e)
         {
             var hwnd = new System.Windows.Interop.WindowInteropHelper(this).Handle;
             SetWindowLong(hwnd, GWL_STYLE, GetWindowLong(hwnd, GWL_STYLE) & ~WS_SYSMENU);
